@@ -407,7 +407,7 @@ namespace StkImExTool
             // The first line of the reply is split on single spaces. Parsing with the invariant
             // culture reads a '.' decimal point the same way on every Windows locale.
             string[] temp_arr = execResult[0].Split(c);
-            double frequency = Convert.ToDouble(temp_arr[2], System.Globalization.CultureInfo.InvariantCulture); // the [2] is for Frequency in GHz
+            double frequency = Convert.ToDouble(temp_arr[2], System.Globalization.CultureInfo.InvariantCulture) * 1e9; // the [2] is for Frequency in GHz, converted to Hz
 
             // now do the calculations with the fader profile conversion routines
             ProfileConv profConv = new ProfileConv(5e-10, ProgressBar); // 5e-10 is for for the sampling of the final profile
