@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace StkImExTool.Tests
+{
+    static class Profile
+    {
+        public static int[] Read(string file)
+        {
+            byte[] bytes = File.ReadAllBytes(file);
+            return Enumerable.Range(0, bytes.Length / 4).Select(i => BitConverter.ToInt32(bytes, 4 * i)).ToArray();
+        }
+
+        /// <summary>
+        /// Converts a report of records "hh:mm:ss.fff delay attenuation" at 0.5 ns steps and 2.2 GHz.
+        /// </summary>
+        public static string Convert(params string[] records)
+        {
+            string dir = Window.TempDir();
+            File.WriteAllLines(Path.Combine(dir, "report.txt"),
+                new[] { "Fader data", "------------" }.Concat(records.Select(r => "1 Jan 2026 " + r + " 0")));
+            string profile = Path.Combine(dir, "prof000.fad_udyn");
+            Assert.Equal(0, new ProfileConv(5e-10, new ProgressBar()).ConvertReport(Path.Combine(dir, "report.txt"), profile, 2.2e9));
+            return profile;
+        }
+
+        /// <summary>
+        /// One field of every entry after the header; 1 is the validity, 5 the delay increment.
+        /// </summary>
+        public static int[] Field(int[] profile, int field)
+        {
+            return profile.Skip(6).Where((value, i) => i % 6 == field).ToArray();
+        }
+    }
+
+    public class RuleTests
+    {
+        [Fact]
+        public void ConvertReportRefusesAnEmptyNameOrAMissingReport()
+        {
+            string dir = Window.TempDir();
+            ProfileConv conv = new ProfileConv(5e-10, new ProgressBar());
+            Assert.Equal(1, conv.ConvertReport("", Path.Combine(dir, "prof000.fad_udyn"), 2.2e9));
+            Assert.Equal(1, conv.ConvertReport(Path.Combine(dir, "report.txt"), "", 2.2e9));
+            Assert.Equal(1, conv.ConvertReport(Path.Combine(dir, "report.txt"), Path.Combine(dir, "prof000.fad_udyn"), 2.2e9));
+            Assert.Empty(Directory.GetFiles(dir));
+        }
+
+        [Fact]
+        public void EntriesAreEmittedForWholeDelayStepsLongGapsAndAttenuationChanges()
+        {
+            int[] profile = Profile.Read(Profile.Convert(
+                "00:00:00.000 1e-5 -100",
+                "00:00:00.200 1.00001e-5 -100.05", // 0.2 steps and 0.05 dB: folded into the next
+                "00:00:00.400 1.00011e-5 -100.05", // 2.2 steps over 0.4 s: 2 entries of 0.2 s
+                "00:00:00.401 1.00073e-5 -100.05", // 12.4 steps over 1 ms: 12 entries, raised to 1e-4 s
+                "00:00:01.500 1.00073e-5 -100.05", // more than 1 s
+                "00:00:01.600 1.00073e-5 -100.3")); // 0.25 dB
+            int[] validity = Profile.Field(profile, 1);
+            Assert.Equal(17, profile[5]);
+            Assert.Equal(new[] { 200000, 200000 }.Concat(Enumerable.Repeat(100, 12)).Concat(new[] { 1099000, 100000, 1000 }), validity);
+            Assert.Equal(Enumerable.Repeat(1, 14).Concat(new[] { 0, 0 }), Profile.Field(profile, 5).Take(16));
+        }
+
+        [Fact]
+        public void EachFortyMicrosecondDelayGroupGetsItsOwnFile()
+        {
+            // 90000 steps up from 30.00025 µs cross into the second group at the 20000th step.
+            string file = Profile.Convert(
+                "00:00:00.000 3.000025e-5 -100",
+                "00:00:10.000 7.500045e-5 -100",
+                "00:00:12.000 7.500045e-5 -100");
+            int[] first = Profile.Read(file);
+            int[] second = Profile.Read(file.Replace("000.fad_udyn", "001.fad_udyn"));
+            // 19999 entries, then the last dummy.
+            Assert.Equal(20000, first[5]);
+            // A dummy and 70001 entries, the entry after the gap, then the final entry.
+            Assert.Equal(70004, second[5]);
+            Assert.Equal(6 + 6 * first[5], first.Length);
+            Assert.Equal(6 + 6 * second[5], second.Length);
+            Assert.NotEqual(0, first[4]);
+            Assert.Equal(0, second[4]);
+        }
+
+        [Fact]
+        public void ReferenceFileHoldsStrongestMeanAndPathLoss()
+        {
+            string profile = Profile.Convert(
+                "00:00:00.000 1e-5 -100",
+                "00:00:00.500 1e-5 -90",
+                "00:00:01.000 1e-5 -95");
+            byte[] reference = File.ReadAllBytes(profile.Replace(".fad_udyn", ".ref"));
+            Assert.Equal(-90f, BitConverter.ToSingle(reference, 12));
+            Assert.Equal(-95f, BitConverter.ToSingle(reference, 16));
+            Assert.Equal(90f, BitConverter.ToSingle(reference, 20));
+        }
+
+        [Fact]
+        public void AttachKeepsObjectsOutOfTheApplicationWithClassAndShortPath()
+        {
+            using (Window window = new Window())
+            {
+                string xml = window.Attach("Scenario Demo 1 Jan 2026\nObject Satellite/Sat1\nObject Satellite/Sat1/Transmitter/Tx1 2.2\n")
+                    .AllInstanceNamesToXML();
+                StringCollection paths = (StringCollection)window.Call("GetObjectPathListFromInstanceNamesXml", xml, "");
+                Assert.Equal(new[] { "/Application/STK/Scenario/Demo", "/Application/STK/Scenario/Demo/Satellite/Sat1",
+                    "/Application/STK/Scenario/Demo/Satellite/Sat1/Transmitter/Tx1" }, paths.Cast<string>());
+                Assert.Equal("Scenario", window.Call("ClassNameFromObjectPath", paths[0]));
+                Assert.Equal("Transmitter", window.Call("ClassNameFromObjectPath", paths[2]));
+                Assert.Equal("Satellite/Sat1/Transmitter/Tx1", window.Call("TruncatedObjectPath", paths[2]));
+            }
+        }
+
+        [Fact]
+        public void StatusKeepsTheLastTenNewestFirst()
+        {
+            using (Window window = new Window())
+            {
+                for (int i = 0; i < 12; i++)
+                {
+                    window.Call("SetStatus", "message " + i);
+                }
+                ComboBox status = window.Control<ComboBox>("Status_comboBox");
+                Assert.Equal(10, status.Items.Count);
+                Assert.EndsWith("message 11", (string)status.Items[0]);
+                Assert.EndsWith("message 2", (string)status.Items[9]);
+            }
+        }
+
+        [Fact]
+        public void ExportCheckBoxesAlwaysEndWithExactlyOneChecked()
+        {
+            using (Window window = new Window())
+            {
+                CheckBox from = window.Control<CheckBox>("ExpWhatEph0_checkBox");
+                CheckBox to = window.Control<CheckBox>("ExpWhatEph1_checkBox");
+                foreach (Action change in new Action[] { () => to.Checked = true, () => to.Checked = false, () => from.Checked = false })
+                {
+                    change();
+                    Assert.NotEqual(from.Checked, to.Checked);
+                }
+                Assert.True(to.Checked);
+            }
+        }
+    }
+}
