@@ -306,9 +306,9 @@ namespace StkImExTool
 	        int iRetVal = 0;
             const uint ADD_DELAY_RESET_VALUE = 0xD0000000;
 
-	        // Delay groups are 40 µs wide, and each group gets its own output file. For example, a
-	        // span of 100 µs needs 3 groups.
-	        uint uGroupDlyGroups						= (uint)Math.Ceiling(((dFaderDataMaxDelay_s - dFaderDataMinDelay_s) / 40.0e-6));
+	        // Delay groups are 40 µs wide, counted from zero delay, and each group gets its own
+	        // output file. For example, a largest delay of 100 µs needs 3 groups.
+	        uint uGroupDlyGroups						= (uint)Math.Ceiling((dFaderDataMaxDelay_s / 40.0e-6));
 
 	        if (uGroupDlyGroups == 0)
 	        {
@@ -545,6 +545,7 @@ namespace StkImExTool
 
 				        arAddDlyInit[uSelectedFile]++;
 				        arLocTime[uSelectedFile] = dLocalTime;			
+				        arDoppler[uSelectedFile] = dSumDoppler;
 				        uCurFile = uSelectedFile;
 			        }
 

@@ -29,7 +29,7 @@ namespace StkImExTool.Tests
         }
 
         /// <summary>
-        /// One field of every entry after the header; 1 is the validity, 5 the delay increment.
+        /// One field of every entry after the header; 1 is the validity, 4 the phase increment, 5 the delay increment.
         /// </summary>
         public static int[] Field(int[] profile, int field)
         {
@@ -69,21 +69,33 @@ namespace StkImExTool.Tests
         [Fact]
         public void EachFortyMicrosecondDelayGroupGetsItsOwnFile()
         {
-            // 90000 steps up from 30.00025 µs cross into the second group at the 20000th step.
+            // 90000 steps up from 70.00025 µs cross into the third group at the 20000th step.
             string file = Profile.Convert(
-                "00:00:00.000 3.000025e-5 -100",
-                "00:00:10.000 7.500045e-5 -100",
-                "00:00:12.000 7.500045e-5 -100");
+                "00:00:00.000 7.000025e-5 -100",
+                "00:00:10.000 1.1500045e-4 -100",
+                "00:00:12.000 1.1500045e-4 -100");
             int[] first = Profile.Read(file);
             int[] second = Profile.Read(file.Replace("000.fad_udyn", "001.fad_udyn"));
+            int[] third = Profile.Read(file.Replace("000.fad_udyn", "002.fad_udyn"));
+            // Only the last dummy.
+            Assert.Equal(1, first[5]);
             // 19999 entries, then the last dummy.
-            Assert.Equal(20000, first[5]);
+            Assert.Equal(20000, second[5]);
             // A dummy and 70001 entries, the entry after the gap, then the final entry.
-            Assert.Equal(70004, second[5]);
-            Assert.Equal(6 + 6 * first[5], first.Length);
-            Assert.Equal(6 + 6 * second[5], second.Length);
-            Assert.NotEqual(0, first[4]);
-            Assert.Equal(0, second[4]);
+            Assert.Equal(70004, third[5]);
+            Assert.Equal(6 + 6 * third[5], third.Length);
+            Assert.NotEqual(0, second[4]);
+            Assert.Equal(0, third[4]);
+
+            // A delay swinging across 40 µs and back: the second gap entry of the upper group
+            // covers one step down and one step up, so its mean Doppler is 0.
+            int[] swing = Profile.Read(Profile.Convert(
+                "00:00:00.000 3.99997e-5 -100",
+                "00:00:00.200 4.00003e-5 -100",
+                "00:00:00.400 3.99997e-5 -100",
+                "00:00:00.600 4.00003e-5 -100").Replace("000.fad_udyn", "001.fad_udyn"));
+            Assert.Equal(5, swing[5]);
+            Assert.Equal(0, Profile.Field(swing, 4)[2]);
         }
 
         [Fact]
