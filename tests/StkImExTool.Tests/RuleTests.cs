@@ -29,7 +29,8 @@ namespace StkImExTool.Tests
         }
 
         /// <summary>
-        /// One field of every entry after the header; 1 is the validity, 4 the phase increment, 5 the delay increment.
+        /// One field of every entry after the header; 1 is the validity, 4 the phase increment, 5 the
+        /// delay increment.
         /// </summary>
         public static int[] Field(int[] profile, int field)
         {
@@ -83,6 +84,8 @@ namespace StkImExTool.Tests
             Assert.Equal(20000, second[5]);
             // A dummy and 70001 entries, the entry after the gap, then the final entry.
             Assert.Equal(70004, third[5]);
+            Assert.Equal(6 + 6 * first[5], first.Length);
+            Assert.Equal(6 + 6 * second[5], second.Length);
             Assert.Equal(6 + 6 * third[5], third.Length);
             Assert.NotEqual(0, second[4]);
             Assert.Equal(0, third[4]);
