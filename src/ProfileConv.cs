@@ -278,6 +278,11 @@ namespace StkImExTool
                 }
             
             }
+            // The last committed delay is counted too, so its group gets a file.
+            if (tCurFileData.dPropDelay_s > dPropDelayMax)
+            {
+                dPropDelayMax = tCurFileData.dPropDelay_s;
+            }
             // The division happens only when time has advanced, so a report with a single record
             // leaves the sum undivided.
             if (tPrevFileData.dTime_s > 0.0)

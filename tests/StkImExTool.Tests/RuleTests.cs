@@ -99,6 +99,13 @@ namespace StkImExTool.Tests
                 "00:00:00.600 4.00003e-5 -100").Replace("000.fad_udyn", "001.fad_udyn"));
             Assert.Equal(5, swing[5]);
             Assert.Equal(0, Profile.Field(swing, 4)[2]);
+
+            // A delay that crosses 40 µs only in the report's last record still gets its group,
+            // whose last entry carries the additional-delay reset.
+            int[] last = Profile.Read(Profile.Convert(
+                "00:00:00.000 3.99997e-5 -100",
+                "00:00:00.200 4.00003e-5 -100").Replace("000.fad_udyn", "001.fad_udyn"));
+            Assert.Equal(unchecked((int)0xD0000000), Profile.Field(last, 5).Last());
         }
 
         [Fact]
