@@ -118,8 +118,8 @@ namespace StkImExTool
         }
                 
         /// <summary>
-        /// Returns 1 if a name is empty or the report file is missing, and 0 otherwise. Error codes
-        /// from the profile writer are not passed on.
+        /// Returns 1 if a name is empty or the report file is missing, and otherwise the profile
+        /// writer's code.
         /// </summary>
         public int ConvertReport(string sReportFileName, string sProfileFileName, double dSigFreq_Hz)
         {
@@ -237,6 +237,9 @@ namespace StkImExTool
                             tFaderData.iTauSign = i_sign;
                             m_vFaderData.Add(tFaderData);                            
                         }
+                        // Only the whole steps are committed, so the remainder carries into the
+                        // next change instead of being lost.
+                        tPrevFileData.dPropDelay_s = tCurFileData.dPropDelay_s + i_sign * uSamples * m_dPropDlyStepSize;
                     }
                     else
                     {
@@ -291,10 +294,10 @@ namespace StkImExTool
             }
             objReader.Close();
 
-            WriteFaderProfileFile(sProfileFileName, dPropDelayMax, dPropDelayMin, m_dInitPropDelay);
+            int iRetVal = WriteFaderProfileFile(sProfileFileName, dPropDelayMax, dPropDelayMin, m_dInitPropDelay);
             WritePowerReferenceFile(sProfileFileName);
 
-            return 0;
+            return iRetVal;
         }
 
         /// <summary>
@@ -312,8 +315,9 @@ namespace StkImExTool
             const uint ADD_DELAY_RESET_VALUE = 0xD0000000;
 
 	        // Delay groups are 40 µs wide, counted from zero delay, and each group gets its own
-	        // output file. For example, a largest delay of 100 µs needs 3 groups.
-	        uint uGroupDlyGroups						= (uint)Math.Ceiling((dFaderDataMaxDelay_s / 40.0e-6));
+	        // output file. For example, a largest delay of 100 µs needs 3 groups, and one of 80 µs
+	        // does too.
+	        uint uGroupDlyGroups						= (uint)Math.Floor((dFaderDataMaxDelay_s / 40.0e-6)) + 1;
 
 	        if (uGroupDlyGroups == 0)
 	        {
@@ -433,7 +437,8 @@ namespace StkImExTool
 
 
 			        // Doppler for upsampling filter
-                    tProfileEntry.DopplerUpsampling = (uint)((Math.Pow(2.0, 33.0))*128.0*m_vFaderData[iFaderIdx].dDopplerShift_Hz/(4.0*25.0e6) + 0.5);
+                    // A negative Doppler is kept as its two's complement.
+                    tProfileEntry.DopplerUpsampling = (uint)(long)((Math.Pow(2.0, 33.0))*128.0*m_vFaderData[iFaderIdx].dDopplerShift_Hz/(4.0*25.0e6) + 0.5);
 
 			        // Phase increment (Doppler)
 			        double dPhaseTemp = m_vFaderData[iFaderIdx].dDopplerShift_Hz / (4*25.0e6);
@@ -500,7 +505,7 @@ namespace StkImExTool
 				        // The mean Doppler over the gap is the integrated Doppler difference
 				        // divided by the elapsed time.
 				        double dTauDotHz = (dSumDoppler - arDoppler[uSelectedFile]) / (dLocalTime - arLocTime[uSelectedFile]);
-                        tDummyEntry.DopplerUpsampling = (uint)((Math.Pow(2.0, 33.0)) * 128.0 * dTauDotHz / (4.0 * 25.0e6) + 0.5);
+                        tDummyEntry.DopplerUpsampling = (uint)(long)((Math.Pow(2.0, 33.0)) * 128.0 * dTauDotHz / (4.0 * 25.0e6) + 0.5);
 
 				        double dPhaseTempDouble = dTauDotHz / (4.0*25.0e6);
                         tDummyEntry.PhaseIncrement = (int)(dPhaseTempDouble * Math.Pow(2.0, 40.0));
@@ -571,7 +576,7 @@ namespace StkImExTool
                                 tLastEntry.SignalLossPD = 0;
 
 						        double dTauDotHz1 = (dSumDoppler - arDoppler[int1]) / (dLocalTime - arLocTime[int1]);
-                                tLastEntry.DopplerUpsampling = (uint)((Math.Pow(2.0, 33.0)) * 128.0 * dTauDotHz1 / (4.0 * 25.0e6) + 0.5);
+                                tLastEntry.DopplerUpsampling = (uint)(long)((Math.Pow(2.0, 33.0)) * 128.0 * dTauDotHz1 / (4.0 * 25.0e6) + 0.5);
 
 						        double dPhaseTempDouble1 = dTauDotHz1 / (4.0*25.0e6);
                                 tLastEntry.PhaseIncrement = (int)(dPhaseTempDouble1 * Math.Pow(2.0, 40.0));

@@ -49,6 +49,11 @@ namespace StkImExTool.Tests
             Assert.Equal(1, conv.ConvertReport(Path.Combine(dir, "report.txt"), "", 2.2e9));
             Assert.Equal(1, conv.ConvertReport(Path.Combine(dir, "report.txt"), Path.Combine(dir, "prof000.fad_udyn"), 2.2e9));
             Assert.Empty(Directory.GetFiles(dir));
+
+            // Records too close to give a single fader entry write no profile, which is a failure.
+            File.WriteAllLines(Path.Combine(dir, "report.txt"), new[] { "------------",
+                "1 Jan 2026 00:00:00.000 1e-5 -100 0", "1 Jan 2026 00:00:00.200 1e-5 -100 0" });
+            Assert.Equal(1, conv.ConvertReport(Path.Combine(dir, "report.txt"), Path.Combine(dir, "prof000.fad_udyn"), 2.2e9));
         }
 
         [Fact]
@@ -65,6 +70,15 @@ namespace StkImExTool.Tests
             Assert.Equal(17, profile[5]);
             Assert.Equal(new[] { 200000, 200000 }.Concat(Enumerable.Repeat(100, 12)).Concat(new[] { 1099000, 100000, 1000 }), validity);
             Assert.Equal(Enumerable.Repeat(1, 14).Concat(new[] { 0, 0 }), Profile.Field(profile, 5).Take(16));
+            // The rising delay gives -5.5 Hz, which keeps its sign in the Doppler upsampling field.
+            Assert.InRange(Profile.Field(profile, 3)[0], -5.5 * Math.Pow(2, 40) / 1e8 - 2, -5.5 * Math.Pow(2, 40) / 1e8 + 2);
+
+            // 2.6 steps twice: the 0.6 step left over from the first change is carried into the second.
+            int[] carried = Profile.Read(Profile.Convert(
+                "00:00:00.000 1e-5 -100",
+                "00:00:00.200 1.00013e-5 -100",
+                "00:00:00.400 1.00026e-5 -100"));
+            Assert.Equal(5, Profile.Field(carried, 5).Count(step => step == 1));
         }
 
         [Fact]
@@ -106,6 +120,12 @@ namespace StkImExTool.Tests
                 "00:00:00.000 3.99997e-5 -100",
                 "00:00:00.200 4.00003e-5 -100").Replace("000.fad_udyn", "001.fad_udyn"));
             Assert.Equal(unchecked((int)0xD0000000), Profile.Field(last, 5).Last());
+
+            // A delay of exactly 40 µs is in the second group.
+            int[] boundary = Profile.Read(Profile.Convert(
+                "00:00:00.000 4e-5 -100",
+                "00:00:01.200 4e-5 -100").Replace("000.fad_udyn", "001.fad_udyn"));
+            Assert.Equal(new[] { 1200000, 1000 }, Profile.Field(boundary, 1));
         }
 
         [Fact]
