@@ -177,8 +177,8 @@ namespace StkImExTool
             {
                 // The fader path must contain "000.fad_udyn", since ExpProf_button_Click rejects
                 // anything else. "prof.fad_udyn" becomes "prof000.fad_udyn". A name that already
-                // has it is kept unchanged.
-                if (FileDialog.FileName.LastIndexOf("000.fad_udyn") == -1)
+                // has it, or that has another extension, is kept unchanged.
+                if (FileDialog.FileName.LastIndexOf("000.fad_udyn") == -1 && FileDialog.FileName.LastIndexOf(".fad_udyn") != -1)
                 {
                     ExpFadProf_textBox.Text = FileDialog.FileName.Insert(FileDialog.FileName.LastIndexOf(".fad_udyn"), "000");
                 }
@@ -402,12 +402,21 @@ namespace StkImExTool
 
             // this is to calculate the phase parameter and save it for the profile
             command = "Transmitter_RM */" + ExpTrans_comboBox.Text + " GetValue Model.Frequency";
-            AGI.STKUtil.IAgExecCmdResult execResult = agStkObjectRoot.ExecuteCommand(command);
-            char c = ' ';
-            // The first line of the reply is split on single spaces. Parsing with the invariant
-            // culture reads a '.' decimal point the same way on every Windows locale.
-            string[] temp_arr = execResult[0].Split(c);
-            double frequency = Convert.ToDouble(temp_arr[2], System.Globalization.CultureInfo.InvariantCulture) * 1e9; // the [2] is for Frequency in GHz, converted to Hz
+            double frequency;
+            try
+            {
+                AGI.STKUtil.IAgExecCmdResult execResult = agStkObjectRoot.ExecuteCommand(command);
+                char c = ' ';
+                // The first line of the reply is split on single spaces. Parsing with the invariant
+                // culture reads a '.' decimal point the same way on every Windows locale.
+                string[] temp_arr = execResult[0].Split(c);
+                frequency = Convert.ToDouble(temp_arr[2], System.Globalization.CultureInfo.InvariantCulture) * 1e9; // the [2] is for Frequency in GHz, converted to Hz
+            }
+            catch
+            {
+                SetStatus("Error: While building fader profile, transmitter frequency could not be read.");
+                return;
+            }
 
             // now do the calculations with the fader profile conversion routines
             ProfileConv profConv = new ProfileConv(5e-10, ProgressBar); // 5e-10 is for for the sampling of the final profile

@@ -98,13 +98,21 @@ namespace StkImExTool.Tests
             // The delay falls by 1000.4 steps of 0.5 ns a second: 1000 entries of 1 ms each, at a
             // rate of 5e-7 s/s, which at 2.2 GHz is a Doppler of +1100 Hz.
             string pair = "Sample Satellite/Sat1/Transmitter/Tx1 Aircraft/Plane1/Receiver/Rx1 ";
+            string samples = pair + "00:00:00.000 2e-5 -120.0 0\n" +
+                pair + "00:00:01.000 1.94998e-5 -120.0 0\n" + pair + "00:00:02.000 1.89996e-5 -120.0 0\n";
             using (Window window = new Window())
             {
-                window.Attach(Scenario + pair + "00:00:00.000 2e-5 -120.0 0\n" +
-                    pair + "00:00:01.000 1.94998e-5 -120.0 0\n" + pair + "00:00:02.000 1.89996e-5 -120.0 0\n");
+                window.Attach(Scenario.Replace(" 2.2\n", "\n") + samples);
                 window.Set("ExpTrans_comboBox", "Satellite/Sat1/Transmitter/Tx1");
                 window.Set("ExpRec_comboBox", "Aircraft/Plane1/Receiver/Rx1");
+                window.Set("ExpFadProf_textBox", Path.Combine(dir, "prof000.fad_udyn"));
+                window.Click("ExpProf_button_Click");
+                Assert.EndsWith("Error: While building fader profile, transmitter frequency could not be read.", window.Status);
 
+                window.Attach(Scenario + samples);
+                // A name chosen with another extension is kept as it is, and refused below.
+                window.Browse("ExpFadProfBrowse_button_Click", Path.Combine(dir, "prof.txt"));
+                Assert.Equal(Path.Combine(dir, "prof.txt"), window.Control<TextBox>("ExpFadProf_textBox").Text);
                 window.Set("ExpFadProf_textBox", Path.Combine(dir, "prof.fad_udyn"));
                 window.Click("ExpProf_button_Click");
                 Assert.EndsWith("Error: Profile file name has to end with *000.fad_udyn.", window.Status);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -36,6 +37,30 @@ namespace StkImExTool.Tests
         public void Click(string handler)
         {
             Call(handler, null, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Clicks a browse button and, once its file dialog shows, types the name and presses Save.
+        /// </summary>
+        public void Browse(string handler, string fileName)
+        {
+            using (Timer timer = new Timer())
+            {
+                timer.Interval = 100;
+                timer.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms[Application.OpenForms.Count - 1];
+                    if (dialog != Form)
+                    {
+                        timer.Stop();
+                        Control[] controls = dialog.Controls.Cast<Control>().ToArray();
+                        controls.First(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = fileName;
+                        ((Button)controls.First(c => c.Text == "Save")).PerformClick();
+                    }
+                };
+                timer.Start();
+                Click(handler);
+            }
         }
 
         public string Status
