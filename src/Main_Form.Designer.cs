@@ -26,8 +26,8 @@ namespace StkImExTool
             this.ImpFile_textBox = new System.Windows.Forms.TextBox();
             this.EphFileLoc_label = new System.Windows.Forms.Label();
             this.Export_groupBox = new System.Windows.Forms.GroupBox();
-            this.label2 = new System.Windows.Forms.Label();
-            this.label1 = new System.Windows.Forms.Label();
+            this.ExpEphTo_label = new System.Windows.Forms.Label();
+            this.ExpWhatEph_label = new System.Windows.Forms.Label();
             this.ExpWhatEph1_checkBox = new System.Windows.Forms.CheckBox();
             this.ExpWhatEph0_checkBox = new System.Windows.Forms.CheckBox();
             this.ExpTo_comboBox = new System.Windows.Forms.ComboBox();
@@ -49,11 +49,11 @@ namespace StkImExTool
             this.Status_comboBox = new System.Windows.Forms.ComboBox();
             this.ProgressBar = new System.Windows.Forms.ProgressBar();
             this.pictureBox = new System.Windows.Forms.PictureBox();
-            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.ExpFader_groupBox = new System.Windows.Forms.GroupBox();
             this.Import_groupBox.SuspendLayout();
             this.Export_groupBox.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox)).BeginInit();
-            this.groupBox1.SuspendLayout();
+            this.ExpFader_groupBox.SuspendLayout();
             this.SuspendLayout();
             // 
             // Import_groupBox
@@ -128,8 +128,8 @@ namespace StkImExTool
             // 
             // Export_groupBox
             // 
-            this.Export_groupBox.Controls.Add(this.label2);
-            this.Export_groupBox.Controls.Add(this.label1);
+            this.Export_groupBox.Controls.Add(this.ExpEphTo_label);
+            this.Export_groupBox.Controls.Add(this.ExpWhatEph_label);
             this.Export_groupBox.Controls.Add(this.ExpWhatEph1_checkBox);
             this.Export_groupBox.Controls.Add(this.ExpWhatEph0_checkBox);
             this.Export_groupBox.Controls.Add(this.ExpTo_comboBox);
@@ -146,23 +146,23 @@ namespace StkImExTool
             this.Export_groupBox.TabStop = false;
             this.Export_groupBox.Text = "Export Ephemeris from STK";
             // 
-            // label2
+            // ExpEphTo_label
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(113, 71);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(16, 13);
-            this.label2.TabIndex = 32;
-            this.label2.Text = "to";
+            this.ExpEphTo_label.AutoSize = true;
+            this.ExpEphTo_label.Location = new System.Drawing.Point(113, 71);
+            this.ExpEphTo_label.Name = "ExpEphTo_label";
+            this.ExpEphTo_label.Size = new System.Drawing.Size(16, 13);
+            this.ExpEphTo_label.TabIndex = 32;
+            this.ExpEphTo_label.Text = "to";
             // 
-            // label1
+            // ExpWhatEph_label
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(512, 15);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(36, 13);
-            this.label1.TabIndex = 26;
-            this.label1.Text = "export";
+            this.ExpWhatEph_label.AutoSize = true;
+            this.ExpWhatEph_label.Location = new System.Drawing.Point(512, 15);
+            this.ExpWhatEph_label.Name = "ExpWhatEph_label";
+            this.ExpWhatEph_label.Size = new System.Drawing.Size(36, 13);
+            this.ExpWhatEph_label.TabIndex = 26;
+            this.ExpWhatEph_label.Text = "export";
             // 
             // ExpWhatEph1_checkBox
             // 
@@ -359,30 +359,30 @@ namespace StkImExTool
             this.pictureBox.TabIndex = 30;
             this.pictureBox.TabStop = false;
             // 
-            // groupBox1
+            // ExpFader_groupBox
             // 
-            this.groupBox1.Controls.Add(this.ExpProf_button);
-            this.groupBox1.Controls.Add(this.ExpRec_comboBox);
-            this.groupBox1.Controls.Add(this.ExpFadProf_label);
-            this.groupBox1.Controls.Add(this.ExpTrans_comboBox);
-            this.groupBox1.Controls.Add(this.ExpFadProf_textBox);
-            this.groupBox1.Controls.Add(this.ExpRec_label);
-            this.groupBox1.Controls.Add(this.ExpFadProfBrowse_button);
-            this.groupBox1.Controls.Add(this.ExpTrans_label);
-            this.groupBox1.Location = new System.Drawing.Point(3, 386);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new System.Drawing.Size(554, 142);
-            this.groupBox1.TabIndex = 31;
-            this.groupBox1.TabStop = false;
-            this.groupBox1.Text = "Export Fader Data from STK";
-            this.groupBox1.Enter += new System.EventHandler(this.groupBox1_Enter);
+            this.ExpFader_groupBox.Controls.Add(this.ExpProf_button);
+            this.ExpFader_groupBox.Controls.Add(this.ExpRec_comboBox);
+            this.ExpFader_groupBox.Controls.Add(this.ExpFadProf_label);
+            this.ExpFader_groupBox.Controls.Add(this.ExpTrans_comboBox);
+            this.ExpFader_groupBox.Controls.Add(this.ExpFadProf_textBox);
+            this.ExpFader_groupBox.Controls.Add(this.ExpRec_label);
+            this.ExpFader_groupBox.Controls.Add(this.ExpFadProfBrowse_button);
+            this.ExpFader_groupBox.Controls.Add(this.ExpTrans_label);
+            this.ExpFader_groupBox.Location = new System.Drawing.Point(3, 386);
+            this.ExpFader_groupBox.Name = "ExpFader_groupBox";
+            this.ExpFader_groupBox.Size = new System.Drawing.Size(554, 142);
+            this.ExpFader_groupBox.TabIndex = 31;
+            this.ExpFader_groupBox.TabStop = false;
+            this.ExpFader_groupBox.Text = "Export Fader Data from STK";
+            this.ExpFader_groupBox.Enter += new System.EventHandler(this.ExpFader_groupBox_Enter);
             // 
             // Main_Form
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(561, 589);
-            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.ExpFader_groupBox);
             this.Controls.Add(this.pictureBox);
             this.Controls.Add(this.ProgressBar);
             this.Controls.Add(this.Status_comboBox);
@@ -400,8 +400,8 @@ namespace StkImExTool
             this.Export_groupBox.ResumeLayout(false);
             this.Export_groupBox.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox)).EndInit();
-            this.groupBox1.ResumeLayout(false);
-            this.groupBox1.PerformLayout();
+            this.ExpFader_groupBox.ResumeLayout(false);
+            this.ExpFader_groupBox.PerformLayout();
             this.ResumeLayout(false);
         }
 
@@ -424,7 +424,7 @@ namespace StkImExTool
         private System.Windows.Forms.ComboBox ExpFrom_comboBox;
         private System.Windows.Forms.Label ExpEphFrom_label;
         private System.Windows.Forms.CheckBox ExpWhatEph0_checkBox;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label ExpWhatEph_label;
         private System.Windows.Forms.CheckBox ExpWhatEph1_checkBox;
         private System.Windows.Forms.Button AttachScen_button;
         private System.Windows.Forms.Label ExpTrans_label;
@@ -437,7 +437,7 @@ namespace StkImExTool
         private System.Windows.Forms.ComboBox Status_comboBox;
         private System.Windows.Forms.ProgressBar ProgressBar;
         private System.Windows.Forms.PictureBox pictureBox;
-        private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.Label ExpEphTo_label;
+        private System.Windows.Forms.GroupBox ExpFader_groupBox;
     }
 }

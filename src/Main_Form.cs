@@ -607,7 +607,7 @@ namespace StkImExTool
 
         }
 
-        private void groupBox1_Enter(object sender, EventArgs e)
+        private void ExpFader_groupBox_Enter(object sender, EventArgs e)
         {
 
         }
