@@ -140,7 +140,7 @@ namespace StkImExTool
             String[] words;
             String[] timeWords;
 
-            FileData tPrevFileData = new FileData();
+            FileData tNextFileData = new FileData();
             FileData tCurFileData = new FileData();
 
             //read file
@@ -171,7 +171,6 @@ namespace StkImExTool
                 arTimeVal[tvaluecnt] = double.Parse(timeWords[tvaluecnt], CultureInfo.InvariantCulture.NumberFormat);
             }
 
-            dOrigRepTime = 0.0;
             // The absolute time of the first record is the zero point for all later records. For
             // example, 01:02:03.500 gives 3723 + 0.5 = 3723.5 s.
             dOrigRepTime = arTimeVal[0] * 3600.0 + arTimeVal[1] * 60.0 + arTimeVal[2] + 0.001 * arTimeVal[3];
@@ -193,17 +192,17 @@ namespace StkImExTool
                     arTimeVal[tvaluecnt] = double.Parse(timeWords[tvaluecnt], CultureInfo.InvariantCulture.NumberFormat);
                 }
 
-                tPrevFileData.dTime_s = arTimeVal[0] * 3600.0 + arTimeVal[1] * 60.0 + arTimeVal[2] + 0.001 * arTimeVal[3] - dOrigRepTime;
-                tPrevFileData.dPropDelay_s = double.Parse(words[4], CultureInfo.InvariantCulture.NumberFormat);
-                tPrevFileData.dAtt_dB = double.Parse(words[5], CultureInfo.InvariantCulture.NumberFormat);
-                tPrevFileData.dDoppler_Hz = double.Parse(words[6], CultureInfo.InvariantCulture.NumberFormat);
+                tNextFileData.dTime_s = arTimeVal[0] * 3600.0 + arTimeVal[1] * 60.0 + arTimeVal[2] + 0.001 * arTimeVal[3] - dOrigRepTime;
+                tNextFileData.dPropDelay_s = double.Parse(words[4], CultureInfo.InvariantCulture.NumberFormat);
+                tNextFileData.dAtt_dB = double.Parse(words[5], CultureInfo.InvariantCulture.NumberFormat);
+                tNextFileData.dDoppler_Hz = double.Parse(words[6], CultureInfo.InvariantCulture.NumberFormat);
 
-                double dTimeDiff = tPrevFileData.dTime_s - tCurFileData.dTime_s;
-                double dDelta = tPrevFileData.dPropDelay_s - tCurFileData.dPropDelay_s;
+                double dTimeDiff = tNextFileData.dTime_s - tCurFileData.dTime_s;
+                double dDelta = tNextFileData.dPropDelay_s - tCurFileData.dPropDelay_s;
 
                 int i_sign = sign(dDelta);
 
-                double dDeltaAtt = tPrevFileData.dAtt_dB - tCurFileData.dAtt_dB;
+                double dDeltaAtt = tNextFileData.dAtt_dB - tCurFileData.dAtt_dB;
 
                 // A fader entry is emitted only when the delay has moved by at least one step,
                 // more than 1 s has passed, or the attenuation has changed by more than 0.1 dB.
@@ -239,7 +238,7 @@ namespace StkImExTool
                         }
                         // Only the whole steps are committed, so the remainder carries into the
                         // next change instead of being lost.
-                        tPrevFileData.dPropDelay_s = tCurFileData.dPropDelay_s + i_sign * uSamples * m_dPropDlyStepSize;
+                        tNextFileData.dPropDelay_s = tCurFileData.dPropDelay_s + i_sign * uSamples * m_dPropDlyStepSize;
                     }
                     else
                     {
@@ -249,7 +248,7 @@ namespace StkImExTool
                         m_vFaderData.Add(tFaderData);
                         // The committed delay is kept unchanged, so changes below one step keep
                         // accumulating against it instead of being lost.
-                        tPrevFileData.dPropDelay_s = tCurFileData.dPropDelay_s;
+                        tNextFileData.dPropDelay_s = tCurFileData.dPropDelay_s;
                     }
 
                     if (tFaderData.dAbsPower_dB > m_dFaderDataMaxPower_dB)
@@ -272,9 +271,9 @@ namespace StkImExTool
                     {
                         dPropDelayMin = tCurFileData.dPropDelay_s;
                     }
-                    tCurFileData.dTime_s = tPrevFileData.dTime_s;
-                    tCurFileData.dPropDelay_s = tPrevFileData.dPropDelay_s;
-                    tCurFileData.dAtt_dB = tPrevFileData.dAtt_dB;
+                    tCurFileData.dTime_s = tNextFileData.dTime_s;
+                    tCurFileData.dPropDelay_s = tNextFileData.dPropDelay_s;
+                    tCurFileData.dAtt_dB = tNextFileData.dAtt_dB;
                     // The Doppler carried forward is the computed shift, not the report's own
                     // Doppler column.
                     tCurFileData.dDoppler_Hz = tFaderData.dDopplerShift_Hz;
@@ -288,9 +287,9 @@ namespace StkImExTool
             }
             // The division happens only when time has advanced, so a report with a single record
             // leaves the sum undivided.
-            if (tPrevFileData.dTime_s > 0.0)
+            if (tNextFileData.dTime_s > 0.0)
             {
-		        m_dFaderDataMeanPower_dB /= tPrevFileData.dTime_s;
+		        m_dFaderDataMeanPower_dB /= tNextFileData.dTime_s;
             }
             objReader.Close();
 
@@ -383,17 +382,17 @@ namespace StkImExTool
 	        {
 		        // Check if initial delay fits into available range. DelayRange - sum of profile groups must be able to
 		        // gather intial delay
-                double dDlayP = 0.0;
+                double dInitDlyGroup = 0.0;
 		        do
 		        {
 			        // The initial delay is split into a 40 µs coarse index and a remainder. The
 			        // remainder is expressed in units of 5 ps (Hi) and 0.5 ns (Lo). For example, a
 			        // 10 µs remainder gives Hi = 2,000,000 and Lo = 20,000.
-			        dDlayP = Math.Floor((dInitDelay_s / 40.0e-6));
-			        uAddDlyInitHi = (uint)dDlayP;
+			        dInitDlyGroup = Math.Floor((dInitDelay_s / 40.0e-6));
+			        uAddDlyInitHi = (uint)dInitDlyGroup;
 			        uCurFile = uAddDlyInitHi;
 			        dFaderDataMaxDlyCopy = dInitDelay_s;
-			        dInitDelay_s -= (40.0e-6 * dDlayP);
+			        dInitDelay_s -= (40.0e-6 * dInitDlyGroup);
 			        if (dInitDelay_s < 0.0)
 			        {					
 				        dInitDelay_s = 0.0;
@@ -403,7 +402,7 @@ namespace StkImExTool
 			        uAddDlyShiftLo = (uint)Math.Floor((dInitDelay_s * 2.0e9));
 			        // Lo is capped at 0x80000, and return code 2 flags that the range was
 			        // exceeded.
-			        if (uAddDlyShiftLo > (uint)0x80000)
+			        if (uAddDlyShiftLo > 0x80000)
 			        {
 				        uAddDlyShiftLo = 0x80000;
 				        iRetVal = 2;
@@ -564,42 +563,42 @@ namespace StkImExTool
 			        if (iFaderIdx == m_vFaderData.Count - 1) 
 			        {
 				        // Add last dummy data at end
-				        for (uint int1 = 0; int1 < uGroupDlyGroups ;++int1)
+				        for (uint uGroupIdx = 0; uGroupIdx < uGroupDlyGroups ;++uGroupIdx)
 				        {
-					        if (int1 != uSelectedFile)
+					        if (uGroupIdx != uSelectedFile)
 					        {
 						        // Add last dummy profile to each file
 						        ProfileEntry tLastEntry = new ProfileEntry();
                                 tLastEntry.SignalLossRayleigh = 0;
-                                double dLastVal = 1.0e-6 * Math.Floor(((dLocalTime - arLocTime[int1]) * 1.0e9 + 0.5e-6) / 1.0e-6);
+                                double dLastVal = 1.0e-6 * Math.Floor(((dLocalTime - arLocTime[uGroupIdx]) * 1.0e9 + 0.5e-6) / 1.0e-6);
                                 tLastEntry.Validity = (int)Math.Abs(dLastVal / 1000000000.0 / 1.0e-6 + 0.5);
                                 tLastEntry.SignalLossPD = 0;
 
-						        double dTauDotHz1 = (dSumDoppler - arDoppler[int1]) / (dLocalTime - arLocTime[int1]);
-                                tLastEntry.DopplerUpsampling = (uint)(long)((Math.Pow(2.0, 33.0)) * 128.0 * dTauDotHz1 / (4.0 * 25.0e6) + 0.5);
+						        double dTauDotHz = (dSumDoppler - arDoppler[uGroupIdx]) / (dLocalTime - arLocTime[uGroupIdx]);
+                                tLastEntry.DopplerUpsampling = (uint)(long)((Math.Pow(2.0, 33.0)) * 128.0 * dTauDotHz / (4.0 * 25.0e6) + 0.5);
 
-						        double dPhaseTempDouble1 = dTauDotHz1 / (4.0*25.0e6);
-                                tLastEntry.PhaseIncrement = (int)(dPhaseTempDouble1 * Math.Pow(2.0, 40.0));
+						        double dPhaseTempDouble = dTauDotHz / (4.0*25.0e6);
+                                tLastEntry.PhaseIncrement = (int)(dPhaseTempDouble * Math.Pow(2.0, 40.0));
 						        tLastEntry.AddDelIncr = 0;
-						        arBinaryWriter[int1].Write(tLastEntry.SignalLossRayleigh);
-                                arBinaryWriter[int1].Write(tLastEntry.Validity);
-                                arBinaryWriter[int1].Write(tLastEntry.SignalLossPD);
-                                arBinaryWriter[int1].Write(tLastEntry.DopplerUpsampling);
-                                arBinaryWriter[int1].Write(tLastEntry.PhaseIncrement);
-                                arBinaryWriter[int1].Write(tLastEntry.AddDelIncr);
+						        arBinaryWriter[uGroupIdx].Write(tLastEntry.SignalLossRayleigh);
+                                arBinaryWriter[uGroupIdx].Write(tLastEntry.Validity);
+                                arBinaryWriter[uGroupIdx].Write(tLastEntry.SignalLossPD);
+                                arBinaryWriter[uGroupIdx].Write(tLastEntry.DopplerUpsampling);
+                                arBinaryWriter[uGroupIdx].Write(tLastEntry.PhaseIncrement);
+                                arBinaryWriter[uGroupIdx].Write(tLastEntry.AddDelIncr);
                                 if (m_bIsDebug)
                                 {
                                     string sDbgString = String.Format("{0,5}:   {1:e} s    {2:e} dB    {3:e} s    {4:e} s    {5:e}",
-                                        arAddDlyInit[int1],
-                                        dLocalTime - arLocTime[int1],
+                                        arAddDlyInit[uGroupIdx],
+                                        dLocalTime - arLocTime[uGroupIdx],
                                         -99.0,
                                         dLocalTime,
                                         dFaderDataMaxDlyCopy,
                                         m_vFaderData[iFaderIdx].dDopplerShift_Hz
                                         );
-                                    arbwDbg[int1].WriteLine(sDbgString);
+                                    arbwDbg[uGroupIdx].WriteLine(sDbgString);
                                 }
-                                arAddDlyInit[int1]++;
+                                arAddDlyInit[uGroupIdx]++;
 					        }
 				        }
 
@@ -613,7 +612,7 @@ namespace StkImExTool
 				        if (uSelectedFile == uAddDlyInitHi)
 				        {
 					        // Double Big Additional delay reset required if initial delay is in next coarse
-					        tProfileEntry.AddDelIncr += (int)((int)0xffffff & uAddDlyShiftLo);
+					        tProfileEntry.AddDelIncr += (int)(0xffffff & uAddDlyShiftLo);
 				        }
 				        arBinaryWriter[uSelectedFile].Write(tProfileEntry.SignalLossRayleigh);
 				        arBinaryWriter[uSelectedFile].Write(tProfileEntry.Validity);
@@ -628,9 +627,9 @@ namespace StkImExTool
 			
         		//Initialize combined fad_udyn file space
 		        //magic number must be written last in order to get a finished file after write analysis
-		        for (uint int1 = 0; int1 < uGroupDlyGroups;++int1)
+		        for (uint uGroupIdx = 0; uGroupIdx < uGroupDlyGroups;++uGroupIdx)
 		        {
-			        arBinaryWriter[int1].Seek(0, SeekOrigin.Begin);
+			        arBinaryWriter[uGroupIdx].Seek(0, SeekOrigin.Begin);
 			        DynamicProfileHeader tDynProfileHeader = new DynamicProfileHeader();
 			        tDynProfileHeader.Version = 0;
 			        tDynProfileHeader.MagicNoLow = 0;
@@ -639,30 +638,30 @@ namespace StkImExTool
 			        uint uAddDlyL = 0;
 
 			        // The set count covers real, dummy and final entries alike.
-			        tDynProfileHeader.NoProfileSets = arAddDlyInit[int1];
+			        tDynProfileHeader.NoProfileSets = arAddDlyInit[uGroupIdx];
 			        // Only the group containing the initial delay gets a non-zero initial fine
 			        // delay.
-			        if (int1 == uAddDlyInitHi)
+			        if (uGroupIdx == uAddDlyInitHi)
 			        {
 				        uAddDlyL = uAddDlyShiftHi;
 			        }
 			        tDynProfileHeader.AddDelInit = uAddDlyL;
 
-                    arBinaryWriter[int1].Write(tDynProfileHeader.Version);
-                    arBinaryWriter[int1].Write(tDynProfileHeader.MagicNoLow);
-                    arBinaryWriter[int1].Write(tDynProfileHeader.MagicNoHigh);
-                    arBinaryWriter[int1].Write((int)tDynProfileHeader.GridAddDel);
-                    arBinaryWriter[int1].Write(tDynProfileHeader.AddDelInit);
-                    arBinaryWriter[int1].Write(tDynProfileHeader.NoProfileSets);
+                    arBinaryWriter[uGroupIdx].Write(tDynProfileHeader.Version);
+                    arBinaryWriter[uGroupIdx].Write(tDynProfileHeader.MagicNoLow);
+                    arBinaryWriter[uGroupIdx].Write(tDynProfileHeader.MagicNoHigh);
+                    arBinaryWriter[uGroupIdx].Write((int)tDynProfileHeader.GridAddDel);
+                    arBinaryWriter[uGroupIdx].Write(tDynProfileHeader.AddDelInit);
+                    arBinaryWriter[uGroupIdx].Write(tDynProfileHeader.NoProfileSets);
 		        }
 	        }
         	
-	        for (uint int1 = 0; int1 < uGroupDlyGroups;++int1)
+	        for (uint uGroupIdx = 0; uGroupIdx < uGroupDlyGroups;++uGroupIdx)
 	        {
-                arBinaryWriter[int1].Close();
+                arBinaryWriter[uGroupIdx].Close();
                 if (m_bIsDebug)
                 {
-                    arbwDbg[int1].Close();
+                    arbwDbg[uGroupIdx].Close();
                 }
 	        }
 	
@@ -692,7 +691,7 @@ namespace StkImExTool
             // This path-loss value is the negated maximum power, so subtracting it puts the
             // strongest entry at 0 dB.
             refData.rfval[0].refpathloss = (float)((-1.0) * m_dFaderDataMaxPower_dB);
-            refData.rfval[0].refricefactor = (float)(0.0);
+            refData.rfval[0].refricefactor = 0.0f;
 
 	        float fZero = 0;		// by default all unused receiver channels will be set to 0x00000000 by setting control
                             // word bit 07
