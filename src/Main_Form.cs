@@ -45,13 +45,13 @@ namespace StkImExTool
             ProgressBar.Step = 1000;
 
             // load old settings
-            string directory = Directory.GetCurrentDirectory() + "\\Output\\"+SaveFileName;
-            if (!Directory.Exists(Path.GetDirectoryName(directory))) { Directory.CreateDirectory(Path.GetDirectoryName(directory)); }
-            if (File.Exists(directory))
+            string settingsFile = Directory.GetCurrentDirectory() + "\\Output\\"+SaveFileName;
+            if (!Directory.Exists(Path.GetDirectoryName(settingsFile))) { Directory.CreateDirectory(Path.GetDirectoryName(settingsFile)); }
+            if (File.Exists(settingsFile))
             {
                 // The file has to hold at least three lines, in the order FormClosing writes them:
                 // import path, ephemeris export path, fader path.
-                string[] loadedText = File.ReadAllLines(directory);
+                string[] loadedText = File.ReadAllLines(settingsFile);
                 ImpFile_textBox.Text = loadedText[0];
                 ExpEph_textBox.Text = loadedText[1];
                 ExpFadProf_textBox.Text = loadedText[2];
@@ -61,15 +61,15 @@ namespace StkImExTool
         private void Main_Form_FormClosing(object sender, FormClosingEventArgs e)
         {
             // save last settings
-            string directory = Directory.GetCurrentDirectory() + "\\Output\\"+SaveFileName;
-            if (!Directory.Exists(Path.GetDirectoryName(directory))) { Directory.CreateDirectory(Path.GetDirectoryName(directory)); }
+            string settingsFile = Directory.GetCurrentDirectory() + "\\Output\\"+SaveFileName;
+            if (!Directory.Exists(Path.GetDirectoryName(settingsFile))) { Directory.CreateDirectory(Path.GetDirectoryName(settingsFile)); }
             // The old file is removed first so the appends below write exactly three lines.
             // Otherwise lines would accumulate and the constructor would keep reading the oldest
             // three. File.Delete does not throw when the file is absent.
-            File.Delete(directory);
-            File.AppendAllText(directory, ImpFile_textBox.Text + "\n");
-            File.AppendAllText(directory, ExpEph_textBox.Text + "\n");
-            File.AppendAllText(directory, ExpFadProf_textBox.Text + "\n");
+            File.Delete(settingsFile);
+            File.AppendAllText(settingsFile, ImpFile_textBox.Text + "\n");
+            File.AppendAllText(settingsFile, ExpEph_textBox.Text + "\n");
+            File.AppendAllText(settingsFile, ExpFadProf_textBox.Text + "\n");
         }
 
         private void Import_button_Click(object sender, EventArgs e)
@@ -220,7 +220,6 @@ namespace StkImExTool
             SetStatus("Attachment to STK scenario successful.");
 
             // set comboboxes
-            strCol = new StringCollection();
             string str = agStkObjectRoot.AllInstanceNamesToXML();
             // An empty filter string leaves only Application objects out of the list.
             strCol = GetObjectPathListFromInstanceNamesXml(str, ""); 
@@ -406,10 +405,9 @@ namespace StkImExTool
             try
             {
                 AGI.STKUtil.IAgExecCmdResult execResult = agStkObjectRoot.ExecuteCommand(command);
-                char c = ' ';
                 // The first line of the reply is split on single spaces. Parsing with the invariant
                 // culture reads a '.' decimal point the same way on every Windows locale.
-                string[] temp_arr = execResult[0].Split(c);
+                string[] temp_arr = execResult[0].Split(' ');
                 frequency = Convert.ToDouble(temp_arr[2], System.Globalization.CultureInfo.InvariantCulture) * 1e9; // the [2] is for Frequency in GHz, converted to Hz
             }
             catch
@@ -420,10 +418,8 @@ namespace StkImExTool
 
             // now do the calculations with the fader profile conversion routines
             ProfileConv profConv = new ProfileConv(5e-10, ProgressBar); // 5e-10 is for for the sampling of the final profile
-            int error = 0;
-
             // convert the report file into the proprietary fader profile file
-            error = profConv.ConvertReport(reportFile, ExpFadProf_textBox.Text, frequency);
+            int error = profConv.ConvertReport(reportFile, ExpFadProf_textBox.Text, frequency);
 
             // evaluate the error value from calculation
             switch (error)
